@@ -1,0 +1,33 @@
+-- The tables that the program reads and writes.
+
+CREATE TABLE IF NOT EXISTS sr_users_hub (
+    ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    hub_name VARCHAR(255) NOT NULL UNIQUE
+) DEFAULT CHARSET=utf8mb4;
+
+CREATE TABLE IF NOT EXISTS custom_topic (
+    id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    name VARCHAR(255) NOT NULL,
+    broadcastName VARCHAR(255) NOT NULL,
+    hubID INT NULL
+) DEFAULT CHARSET=utf8mb4;
+
+CREATE TABLE IF NOT EXISTS custom (
+    ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    topicID INT NOT NULL,
+    output TINYINT NOT NULL,
+    priority INT NOT NULL,
+    datafeedChar VARCHAR(255) NULL,
+    lastModified DATETIME NOT NULL,
+    sourceID INT NOT NULL,
+    KEY (topicID)
+) DEFAULT CHARSET=utf8mb4;
+
+CREATE TABLE IF NOT EXISTS custom_tag (
+    customID INT NOT NULL,
+    `key` VARCHAR(64) NOT NULL,
+    `value` TEXT NOT NULL,
+    `type` VARCHAR(16) NOT NULL,
+    PRIMARY KEY (customID, `key`),
+    FOREIGN KEY (customID) REFERENCES custom (ID) ON DELETE CASCADE
+) DEFAULT CHARSET=utf8mb4;
