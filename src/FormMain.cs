@@ -98,6 +98,7 @@ namespace dummyReader
         MySqlConnection dbConnGUI;
         MySqlCommand dbCommand;
         MySqlCommand dbCommandGUI;
+        static readonly string graphURL = System.Configuration.ConfigurationManager.AppSettings["GraphURL"];
         #endregion
 
 
@@ -611,7 +612,7 @@ namespace dummyReader
 
                 Dictionary<string, string> groups = new Dictionary<string, string>();
 
-                var httpGroupRequest = (HttpWebRequest)WebRequest.Create($@"https://graph.facebook.com/community/groups?access_token={accessToken}");
+                var httpGroupRequest = (HttpWebRequest)WebRequest.Create($@"{graphURL}/community/groups?access_token={accessToken}");
                 using (var httpGroupResponse = (HttpWebResponse)httpGroupRequest.GetResponse())
                 {
                     using (var stream = httpGroupResponse.GetResponseStream())
@@ -648,7 +649,7 @@ namespace dummyReader
                 foreach (var feedGroup in groups)
                 {
                     // Only the first response's data array is read for each group.
-                    var httpRequest = (HttpWebRequest)WebRequest.Create($@"https://graph.facebook.com/{feedGroup.Value}/feed?fields=from,message,updated_time,type,attachments&access_token={accessToken}");
+                    var httpRequest = (HttpWebRequest)WebRequest.Create($@"{graphURL}/{feedGroup.Value}/feed?fields=from,message,updated_time,type,attachments&access_token={accessToken}");
                     using (var httpResponse = (HttpWebResponse)httpRequest.GetResponse())
                     {
                         using (var stream = httpResponse.GetResponseStream())
@@ -748,7 +749,7 @@ namespace dummyReader
                         // response has picture data are cached.
                         if (p.fromID.Length > 0 && !avatars.ContainsKey(p.fromID))
                         {
-                            var httpAvatarRequest = (HttpWebRequest)WebRequest.Create($@"https://graph.facebook.com/{p.fromID}?fields=picture,name&access_token={accessToken}");
+                            var httpAvatarRequest = (HttpWebRequest)WebRequest.Create($@"{graphURL}/{p.fromID}?fields=picture,name&access_token={accessToken}");
                             using (var httpAvatarResponse = (HttpWebResponse)httpAvatarRequest.GetResponse())
                             {
                                 using (var stream = httpAvatarResponse.GetResponseStream())
