@@ -17,7 +17,7 @@ namespace dummyReader
         /// </summary>
         public static List<Instance> instances = new List<Instance>();
 
-        public static string instancesFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "instances.xml");
+        public static readonly string instancesFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "instances.xml");
 
         static readonly XmlSerializer serializer = new XmlSerializer(typeof(List<Instance>));
 
