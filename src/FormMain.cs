@@ -513,7 +513,7 @@ namespace dummyReader
                 timerDatafeed.Stop();
                 radButtonPlayPause.Enabled = radButtonReadNow.Enabled = false;
                 // errMsg is used briefly as status text, then cleared. The completion handler
-                // treats an empty errMsg as success unless ReadFeed sets one.
+                // treats an empty errMsg as success unless the worker sets one.
                 errMsg = "Reading Feed";
                 this.textBoxStatus.Text = String.Format("{0}  {1}", DateTime.Now.ToLongTimeString(), errMsg);
                 errMsg = string.Empty;
@@ -571,6 +571,7 @@ namespace dummyReader
             this.DBInit();
             if (this.DBConnect() == false)
             {
+                errMsg = "Error connecting to the database";
                 return;
             }
 

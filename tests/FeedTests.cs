@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using dummyReader;
 using Newtonsoft.Json;
@@ -85,7 +86,7 @@ namespace tests
         }
 
         [Test]
-        public void AMissingOrRefusedTokenIsReportedAndWritesNothing()
+        public void AMissingOrRefusedTokenOrAnUnreachableDatabaseIsReportedAndWritesNothing()
         {
             WriteData(Post("p1", "Ada", "First"));
             var settings = Settings(enabled: true);
@@ -97,6 +98,12 @@ namespace tests
             Assert.That(Read(form), Does.Contain("(400) Bad Request"));
             Assert.That(Scalar("SELECT COUNT(*) FROM custom"), Is.EqualTo(0));
             Assert.That(Scalar("SELECT CONCAT(ok, message) FROM agent_status"), Does.StartWith("0").And.Contain("400"));
+
+            Get<TextBox>(form, "radTextBoxAccessToken").Text = "test-token";
+            typeof(FormMain).GetField("MySQLPort", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, "1");
+            Assert.That(Read(form), Is.EqualTo("Error connecting to the database"));
+            Assert.That(Scalar("SELECT CONCAT(ok, message) FROM agent_status"), Is.EqualTo("0Error connecting to the database"));
+            Assert.That(Scalar("SELECT COUNT(*) FROM custom"), Is.EqualTo(0));
         }
 
         [Test]
