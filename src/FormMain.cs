@@ -529,7 +529,7 @@ namespace dummyReader
                     }
                 }
                 // ReadFeed runs off the UI thread. The settings it reads (token, maxDays,
-                // removeLinks, hubClause) go through the locked properties because setup controls
+                // removeLinks, hubID with hubClause) go through the lock because setup controls
                 // can change them mid-read.
                 this.bgWorkerDatafeed.RunWorkerAsync();
             }
@@ -774,6 +774,15 @@ namespace dummyReader
                 // We have read all the information from the Facebook API, now
                 // process it into a NewsEngine custom topic.
                 //
+                // hubID and hubClause are taken together, so a content group changed mid-read
+                // cannot make the topic lookup and the insert below disagree.
+                int? hubID;
+                string hubClause;
+                lock (locker)
+                {
+                    hubID = this.hubID;
+                    hubClause = this._hubClause;
+                }
                 foreach (var group in grouppost)
                 {
                     List<Post> posts = group.Value;
@@ -794,7 +803,7 @@ namespace dummyReader
                     this.dbCommand.Parameters.AddWithValue("@name", topicName);
                     // hubClause limits the lookup to the selected content group. "Global" matches
                     // only rows whose hubID IS NULL.
-                    this.dbCommand.CommandText = string.Format("SELECT id FROM custom_topic WHERE name = @name{0}", this.hubClause);
+                    this.dbCommand.CommandText = string.Format("SELECT id FROM custom_topic WHERE name = @name{0}", hubClause);
                     var r = dbCommand.ExecuteReader();
                     if (r.HasRows)
                     {
@@ -1041,14 +1050,17 @@ namespace dummyReader
             contentGroup = comboBoxContentGroup.Text;
             // TryGetValue leaves hubID null for text not in the list, which is then treated like
             // "Global".
-            this.contentGroups.TryGetValue(this.contentGroup, out this.hubID);
-            if (hubID != null)
+            lock (locker)
             {
-                this.hubClause = $" AND hubID={this.hubID}";
-            }
-            else
-            {
-                this.hubClause = " AND hubID IS NULL";
+                this.contentGroups.TryGetValue(this.contentGroup, out this.hubID);
+                if (hubID != null)
+                {
+                    this.hubClause = $" AND hubID={this.hubID}";
+                }
+                else
+                {
+                    this.hubClause = " AND hubID IS NULL";
+                }
             }
         }
 
