@@ -589,7 +589,7 @@ namespace dummyReader
             public int id;
             public int priority;
             public string fromID = string.Empty;
-            public string datefeedid;
+            public string datafeedID;
             public string photo = string.Empty;
             public string postType = string.Empty;
             public string message;
@@ -609,7 +609,7 @@ namespace dummyReader
                     return;
                 }
 
-                var oneWeekAgo = DateTime.Now.AddDays(-maxDays);
+                var maxDaysAgo = DateTime.Now.AddDays(-maxDays);
 
                 Dictionary<string, string> groups = new Dictionary<string, string>();
 
@@ -624,10 +624,9 @@ namespace dummyReader
                             JArray dataGroups = (JArray)jsonGroupResponse["data"];
                             foreach (var token in dataGroups)
                             {
-                                JObject post = (JObject)token;
-                                string name = (string)post["name"];
-                                string privacy = (string)post["privacy"];
-                                string id = (string)post["id"];
+                                JObject jsonGroup = (JObject)token;
+                                string name = (string)jsonGroup["name"];
+                                string id = (string)jsonGroup["id"];
                                 // Groups are keyed by name; when two groups share a name, the
                                 // first id is kept. Topics are later matched by this name.
                                 if (!groups.ContainsKey(name))
@@ -657,9 +656,9 @@ namespace dummyReader
                         {
                             using (var sr = new StreamReader(stream, true))
                             {
-                                JObject jsonGroupResponse = JObject.Parse(sr.ReadToEnd());
-                                JArray dataGroups = (JArray)jsonGroupResponse["data"];
-                                foreach (var token in dataGroups)
+                                JObject jsonFeedResponse = JObject.Parse(sr.ReadToEnd());
+                                JArray dataPosts = (JArray)jsonFeedResponse["data"];
+                                foreach (var token in dataPosts)
                                 {
                                     JObject post = (JObject)token;
                                     var p = new Post();
@@ -667,9 +666,9 @@ namespace dummyReader
                                     // Compares calendar dates only, so the cutoff is the start of
                                     // that day. With maxDays = 7, a read on the 10th keeps posts
                                     // updated on the 3rd or later.
-                                    if (p.updated.Date >= oneWeekAgo.Date) // Get content from the last maxDays days
+                                    if (p.updated.Date >= maxDaysAgo.Date) // Get content from the last maxDays days
                                     {
-                                        p.datefeedid = (string)post["id"];
+                                        p.datafeedID = (string)post["id"];
                                         p.from = (string)post["from"]["name"];
                                         // An empty filter accepts every author. Otherwise the
                                         // author's display name must match a filter entry exactly,
@@ -708,20 +707,20 @@ namespace dummyReader
                                                     // photo tag is written.
                                                     if (post["attachments"] != null && post["attachments"]["data"] != null)
                                                     {
-                                                        JArray photoData = (JArray)post["attachments"]["data"];
-                                                        if (photoData.Count > 0)
+                                                        JArray attachments = (JArray)post["attachments"]["data"];
+                                                        if (attachments.Count > 0)
                                                         {
-                                                            JObject photos = (JObject)photoData[0];
-                                                            if (photos["media"] != null)
+                                                            JObject attachment = (JObject)attachments[0];
+                                                            if (attachment["media"] != null)
                                                             {
-                                                                p.photo = (string)photos["media"]["image"]["src"];
+                                                                p.photo = (string)attachment["media"]["image"]["src"];
                                                             }
-                                                            else if (photos["subattachments"] != null)
+                                                            else if (attachment["subattachments"] != null)
                                                             {
-                                                                JArray subattachmements = (JArray)photos["subattachments"]["data"];
-                                                                if (subattachmements.Count > 0)
+                                                                JArray subattachments = (JArray)attachment["subattachments"]["data"];
+                                                                if (subattachments.Count > 0)
                                                                 {
-                                                                    JObject subatt = (JObject)subattachmements[0];
+                                                                    JObject subatt = (JObject)subattachments[0];
                                                                     if (subatt["media"] != null)
                                                                     {
                                                                         p.photo = (string)subatt["media"]["image"]["src"];
@@ -847,13 +846,13 @@ namespace dummyReader
                                 {
                                     var p = new Post();
                                     p.id = r.GetInt32(0);
-                                    p.datefeedid = r.GetString(1);
+                                    p.datafeedID = r.GetString(1);
                                     p.priority = r.GetInt32(2);
                                     p.updated = r.GetDateTime(3);
                                     // Keyed by datafeedChar. Two stored rows with the same value
                                     // in one topic make Add throw, and the outer catch then ends
                                     // the whole read with errMsg set.
-                                    posts_on_db.Add(p.datefeedid, p);
+                                    posts_on_db.Add(p.datafeedID, p);
                                 }
                             }
                         }
@@ -878,17 +877,17 @@ namespace dummyReader
                         int cnt = posts.Count;
                         foreach (var p in posts)
                         {
-                            Post temp;
-                            if (posts_on_db.TryGetValue(p.datefeedid, out temp))
+                            Post stored;
+                            if (posts_on_db.TryGetValue(p.datafeedID, out stored))
                             {
-                                temp.keep = true;
-                                if (temp.priority != cnt || temp.updated != p.updated)
+                                stored.keep = true;
+                                if (stored.priority != cnt || stored.updated != p.updated)
                                 {
                                     // Rank is cnt, which counts down from posts.Count in feed
                                     // order. With 3 kept posts the first gets 3, the second 2 and
                                     // the last 1. A stored row is rewritten only when its rank or
                                     // its update time changed.
-                                    this.dbCommand.CommandText = $"UPDATE custom SET priority={cnt}, lastModified='{p.updated.ToString(MYSQL_DATETIME_FORMAT)}' WHERE ID={temp.id}";
+                                    this.dbCommand.CommandText = $"UPDATE custom SET priority={cnt}, lastModified='{p.updated.ToString(MYSQL_DATETIME_FORMAT)}' WHERE ID={stored.id}";
                                     this.dbCommand.ExecuteNonQuery();
                                 }
                             }
@@ -897,7 +896,7 @@ namespace dummyReader
                                 // Only new rows use a parameter; the tag and update statements are
                                 // built as literal text.
                                 this.dbCommand.Parameters.Clear();
-                                this.dbCommand.Parameters.AddWithValue("@datafeedChar", p.datefeedid);
+                                this.dbCommand.Parameters.AddWithValue("@datafeedChar", p.datafeedID);
                                 this.dbCommand.CommandText = string.Format("INSERT INTO custom (topicID, output, " +
                                         "priority, datafeedChar, lastModified, sourceID) VALUES({0}, 1, {1}, " +
                                         "@datafeedChar, '{2}', {3})", topicID, cnt, p.updated.ToString(MYSQL_DATETIME_FORMAT), dataSourceID);
@@ -909,22 +908,22 @@ namespace dummyReader
                                 // when fetched), photo (only when found) and message. The keys are
                                 // fixed literals and the values go through
                                 // MySqlHelper.EscapeString.
-                                Dictionary<string, string> m = new Dictionary<string, string>();
-                                m.Add("post_type", p.postType);
-                                m.Add("from", p.from);
+                                Dictionary<string, string> tags = new Dictionary<string, string>();
+                                tags.Add("post_type", p.postType);
+                                tags.Add("from", p.from);
                                 if (p.fromID.Length > 0 && avatars.ContainsKey(p.fromID))
                                 {
-                                    m.Add("avatar", avatars[p.fromID]);
+                                    tags.Add("avatar", avatars[p.fromID]);
                                 }
                                 if (p.photo.Length > 0)
                                 {
-                                    m.Add("photo", p.photo);
+                                    tags.Add("photo", p.photo);
                                 }
-                                m.Add("message", p.message);
+                                tags.Add("message", p.message);
                                 //
                                 // Add all the customization as tags
                                 //
-                                foreach (var pair in m)
+                                foreach (var pair in tags)
                                 {
                                     this.dbCommand.CommandText = string.Format("INSERT INTO custom_tag (customID, `key`, `value`, `type`) VALUES ({0}, '{1}', '{2}', 'text')", id, pair.Key, MySqlHelper.EscapeString(pair.Value));
                                     this.dbCommand.ExecuteNonQuery();
@@ -937,15 +936,15 @@ namespace dummyReader
                         //
                         // Past posts have been deleted on the groups, we need to delete them in the database
                         //
-                        foreach (var pair in posts_on_db.Values)
+                        foreach (var stored in posts_on_db.Values)
                         {
                             // Any stored row with a datafeedChar that was not matched in this read
                             // is deleted. That includes posts that fell outside the maxDays window
                             // or whose author is no longer in the account filter, not only posts
                             // removed from the group.
-                            if (!pair.keep)
+                            if (!stored.keep)
                             {
-                                dbCommand.CommandText = $"DELETE FROM custom WHERE ID={pair.id}";
+                                dbCommand.CommandText = $"DELETE FROM custom WHERE ID={stored.id}";
                                 dbCommand.ExecuteNonQuery();
                             }
                         }
@@ -1025,10 +1024,10 @@ namespace dummyReader
             }
 
             flowURL = textBoxFlowURL.Text;
-            FlowConnect f = new FlowConnect(flowURL);
-            if (f != null)
+            FlowConnect flow = new FlowConnect(flowURL);
+            if (flow != null)
             {
-                var preferences = f.GetPreferences();
+                var preferences = flow.GetPreferences();
                 // Both the host and the database name must be present. The test click then copies
                 // them into the connection fields and checks them.
                 var host = preferences.GetValue("DBLocation");
