@@ -296,7 +296,7 @@ namespace dummyReader
             }
             catch (Exception ex)
             {
-                BLSoft.ErrorLog.Log(BLSoft.ErrorLogType.File,
+                ErrorLog.Log(ErrorLogType.File,
                     String.Format("{0}: Error connecting to the database: {1}", instanceName, ex.Message));
                 return false;
             }
@@ -312,7 +312,7 @@ namespace dummyReader
             }
             catch (Exception ex)
             {
-                BLSoft.ErrorLog.Log(BLSoft.ErrorLogType.File,
+                ErrorLog.Log(ErrorLogType.File,
                     String.Format("{0}: Error disconnecting to the database: {1}", instanceName, ex.Message));
                 return false;
             }
@@ -408,7 +408,7 @@ namespace dummyReader
                 try
                 {
                     SourceTracking sources = new SourceTracking(dbConnGUI, "");
-                    dataSourceID = sources.GetSourceId("Workplace", "FB", ReaderUtils.SourceTracking.SourceType.WORKPLACE, "https://www.facebook.com/workplace", null);
+                    dataSourceID = sources.GetSourceId("Workplace", "FB", SourceTracking.SourceType.WORKPLACE, "https://www.facebook.com/workplace", null);
                 }
                 catch (Exception ex)
                 {
@@ -456,7 +456,7 @@ namespace dummyReader
 
         private void buttonTestDBConnect_Click(object sender, EventArgs e)
         {
-            this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
+            this.Cursor = Cursors.WaitCursor;
             // Get the database connection string information from the UI
             MySQLServer = textBoxMysqlServer.Text;
             DatabaseName = textBoxMysqlDatabase.Text;
@@ -477,7 +477,7 @@ namespace dummyReader
                 MessageBox.Show("Successful connection to database.");
                 this.DBDisconnectGUI();
             }
-            this.Cursor = System.Windows.Forms.Cursors.Default;
+            this.Cursor = Cursors.Default;
         }
 
         string errMsg = string.Empty;
@@ -551,7 +551,7 @@ namespace dummyReader
                 {
                     this.agentStatus.HeartBeat(false, errMsg, clockInterval);
                 }
-                BLSoft.ErrorLog.Log(ErrorLogType.File, $"{instanceName}: {errMsg}");
+                ErrorLog.Log(ErrorLogType.File, $"{instanceName}: {errMsg}");
             }
             this.textBoxStatus.Text = String.Format("{0}  {1}", DateTime.Now.ToLongTimeString(), errMsg);
             // The countdown restarts after every read. The timer resumes only if the database is
